@@ -38,8 +38,9 @@ public static class Program
 			Host.Drawn button = Host.drawn.FirstOrDefault(d => d.button && d.text.Contains(rest));
 			if (button == null) {return "no button \"" + rest + "\" on the screen\n";}
 			Host.Press(button.rect.x + button.rect.width / 2, UnityEngine.Screen.height - button.rect.y - button.rect.height / 2);
+			Host.Frame();
 		}
-		else if (words[0] == "tap") {Host.Press(Number(words[1]), Number(words[2]));}
+		else if (words[0] == "tap") {Host.Press(Number(words[1]), Number(words[2])); Host.Frame();}
 		else if (words[0] == "point") {Host.Point(Number(words[1]), Number(words[2]));}
 		else if (words[0] == "spawn")
 		{
