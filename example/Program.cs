@@ -51,7 +51,7 @@ public static class Program
 		}
 		else if (words[0] == "touch")
 		{
-			GameObject a = GameObject.Find(words[1]), b = GameObject.Find(words[2]);
+			GameObject a = Touchable(words[1]), b = Touchable(words[2]);
 			if (a == null || b == null) {return "no object " + (a == null ? words[1] : words[2]) + " in the scene\n";}
 			Host.Touch(a, b);
 			Host.Frame();
@@ -66,6 +66,12 @@ public static class Program
 		}
 		else {return "commands: wait S, click TEXT, tap X Y, point X Y, spawn NAME X Y, touch A B, list\n";}
 		return said + Screen() + (Host.quit ? "(quit)\n" : "");
+	}
+
+	/// <summary>The first active object of that name whose collider is on, else the first of that name.</summary>
+	static GameObject Touchable(string name)
+	{
+		return Host.scene.FirstOrDefault(g => g.name == name && g.activeInHierarchy && g.GetComponent<Collider2D>() != null && g.GetComponent<Collider2D>().enabled) ?? GameObject.Find(name);
 	}
 
 	static float Number(string word)

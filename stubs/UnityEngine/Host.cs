@@ -57,8 +57,7 @@ namespace UnityEngine
         {
             now += Step * Time.timeScale;
             List<MonoBehaviour> all = Live(null);
-            foreach (MonoBehaviour b in all)
-                if (!b.started && IsLive(b)) { b.started = true; Send(b, "Start"); }
+            Started(all);
             if (Time.timeScale > 0f) Each(all, "FixedUpdate");
             Each(all, "Update");
             Pending due;
@@ -104,6 +103,7 @@ namespace UnityEngine
         {
             Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
             if (ca == null || cb == null || !ca.enabled || !cb.enabled || !a.inScene || !b.inScene || !a.activeInHierarchy || !b.activeInHierarchy) return;
+            Started(Live(a).Concat(Live(b)).ToList());
             bool trigger = ca.isTrigger || cb.isTrigger;
             foreach (MonoBehaviour m in a.components.OfType<MonoBehaviour>().ToList())
                 Send(m, trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D", trigger ? (object)cb : new Collision2D { gameObject = b });
@@ -198,6 +198,13 @@ namespace UnityEngine
             if (building) return;
             foreach (MonoBehaviour b in before.Except(after).ToList()) Send(b, "OnDisable");
             foreach (MonoBehaviour b in after.Except(before).ToList()) Send(b, "OnEnable");
+        }
+
+        /// <summary>Start, once, for each live behaviour that has not had it.</summary>
+        static void Started(List<MonoBehaviour> all)
+        {
+            foreach (MonoBehaviour b in all)
+                if (!b.started && IsLive(b)) { b.started = true; Send(b, "Start"); }
         }
 
         static void Each(List<MonoBehaviour> all, string method)
