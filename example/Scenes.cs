@@ -37,11 +37,6 @@ public static class Scenes
 		return go;
 	}
 
-	static AudioClip Clip(string name)
-	{
-		return new AudioClip(name);
-	}
-
 	/// <summary>A prefab with a sprite, a body, a collider and an animator.</summary>
 	static GameObject Prefab(string name, string tag, bool trigger)
 	{
@@ -61,8 +56,8 @@ public static class Scenes
 		foreach (string name in new[] {"bullet", "bulletO", "laser", "playerRocket", "enemybullet", "enemyRocket", "bomb", "dust", "PointsFly"})
 		{
 			Killme killme = Prefab(name, name == "bulletO" ? "bullet" : name, name != "bomb").AddComponent<Killme>();
-			killme.HIT = Clip("HIT");
-			killme.BLAST = Clip("BLAST");
+			killme.HIT = new AudioClip("HIT");
+			killme.BLAST = new AudioClip("BLAST");
 			if (name.EndsWith("Rocket")) {killme.gameObject.AddComponent<seeker>();}
 		}
 		for (int i = 1; i <= 4; i++) {Prefab("powerup" + i, "powerup", false);}
@@ -78,8 +73,8 @@ public static class Scenes
 			big.s0 = digits[0]; big.s1 = digits[1]; big.s2 = digits[2]; big.s3 = digits[3]; big.s4 = digits[4];
 			big.s5 = digits[5]; big.s6 = digits[6]; big.s7 = digits[7]; big.s8 = digits[8]; big.s9 = digits[9];
 			big.plusSymbol = plusSymbol;
-			big.HIT = Clip("HIT");
-			big.BLAST = Clip("BLAST");
+			big.HIT = new AudioClip("HIT");
+			big.BLAST = new AudioClip("BLAST");
 			big.bulletCal = prefabs["enemybullet"].GetComponent<Rigidbody2D>();
 			big.rocket = prefabs["enemyRocket"].GetComponent<Rigidbody2D>();
 			big.gun1 = prefabs["powerup1"];
@@ -105,15 +100,15 @@ public static class Scenes
 			small.s0 = digits[0]; small.s1 = digits[1]; small.s2 = digits[2]; small.s3 = digits[3]; small.s4 = digits[4];
 			small.s5 = digits[5]; small.s6 = digits[6]; small.s7 = digits[7]; small.s8 = digits[8]; small.s9 = digits[9];
 			small.plusSymbol = plusSymbol;
-			small.HIT = Clip("HIT");
-			small.BLAST = Clip("BLAST");
+			small.HIT = new AudioClip("HIT");
+			small.BLAST = new AudioClip("BLAST");
 			small.rocket = prefabs["enemyRocket"];
 			small.PointsFly = prefabs["PointsFly"];
 			if (tag != "jet" && tag != "turret") {small.fire = Make("fire", "Untagged", ship, 0f, 0f);}
 		}
 		powerBuilding building = Prefab("powerBuilding", "building", false).AddComponent<powerBuilding>();
-		building.HIT = Clip("HIT");
-		building.BLAST = Clip("BLAST");
+		building.HIT = new AudioClip("HIT");
+		building.BLAST = new AudioClip("BLAST");
 		building.orb1 = prefabs["strengthorb"];
 		building.orb2 = prefabs["lifeorb"];
 		building.orb3 = prefabs["rateorb"];
@@ -146,8 +141,8 @@ public static class Scenes
 		caller.AddComponent<AudioSource>();
 		DragonCaller menu = caller.AddComponent<DragonCaller>();
 		menu.font28 = new Font("font28");
-		menu.btn_yes = Clip("btn_yes");
-		menu.btn_no = Clip("btn_no");
+		menu.btn_yes = new AudioClip("btn_yes");
+		menu.btn_no = new AudioClip("btn_no");
 		menu.StartPos = Make("StartPos", "Untagged", null, 10f, 0f);
 		menu.rytPos = Make("rytPos", "Untagged", null, 0f, 0f);
 		menu.endPos = Make("endPos", "Untagged", null, -10f, 0f);
@@ -179,8 +174,8 @@ public static class Scenes
 		robot.AddComponent<Collider2D>();
 		robomovement move = robot.AddComponent<robomovement>();
 		move.font = new Font("font");
-		move.magic = Clip("magic");
-		move.BLAST = Clip("BLAST");
+		move.magic = new AudioClip("magic");
+		move.BLAST = new AudioClip("BLAST");
 		move.top = Make("top", "shield", robot, 0f, 1f);
 		move.top.AddComponent<SpriteRenderer>();
 		move.top.AddComponent<Collider2D>().enabled = false;
@@ -192,7 +187,7 @@ public static class Scenes
 		gun.bulletO = prefabs["bulletO"].GetComponent<Rigidbody2D>();
 		gun.lazer = prefabs["laser"].GetComponent<Rigidbody2D>();
 		gun.rocket = prefabs["playerRocket"];
-		gun.hoosh = Clip("hoosh");
+		gun.hoosh = new AudioClip("hoosh");
 		gun.M1 = Hidden("M1", move.top);
 		gun.M2 = Hidden("M2", move.top);
 		gun.M3 = Hidden("M3", move.top);

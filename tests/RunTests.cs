@@ -96,7 +96,7 @@ public class RunTests
 		int life = DragonCaller.life;
 		Pick("powerup1");
 		Pick("powerup2");
-		Assert.True(Play.Find("gun1") != null);
+		Assert.NotNull(Play.Find("gun1"));
 		string screen = Pick("lifeorb");
 		Assert.Contains("LIFE+", screen);
 		Assert.Contains("magic", screen);
@@ -141,12 +141,12 @@ public class RunTests
 		Pick("money");
 		DragonCaller.life = 150;
 		Play.Do("wait 0.02");
-		Assert.True(Play.Find("electric") != null);
+		Assert.NotNull(Play.Find("electric"));
 		int shown = InterstitialAd.shown;
 		DragonCaller.life = -1;
 		Play.Do("wait 0.5");
 		Assert.True(robomovement.DEAD);
-		Assert.True(Play.Find("allBody") != null);
+		Assert.NotNull(Play.Find("allBody"));
 		Assert.Null(Play.Find("top"));
 		Assert.Null(Play.Find("legs"));
 		Assert.Null(Play.Find("elec"));
@@ -184,7 +184,7 @@ public class RunTests
 		Play.Run();
 		Assert.Contains("[Play]", Play.Do("click II"));
 		Assert.Equal(0f, Time.timeScale);
-		Assert.True(Play.Find("DeadScreen2") != null);
+		Assert.NotNull(Play.Find("DeadScreen2"));
 		float robot = X("Robot");
 		Play.Do("wait 1");
 		Assert.Equal(robot, X("Robot"));
