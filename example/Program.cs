@@ -21,7 +21,9 @@ public static class Program
 		string line;
 		while (!Host.quit && (line = Console.ReadLine()) != null)
 		{
-			Console.Write(Do(line));
+			// A command whose numbers are missing or malformed is answered as an unknown one.
+			try {Console.Write(Do(line));}
+			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException) {Console.Write(Do(""));}
 		}
 	}
 
