@@ -433,11 +433,15 @@ public class DragonCaller : MonoBehaviour {
 		if(PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun2",0)==1  && PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun1",0)==1 && PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun3",0)==0){
 			if (GUI.Button (new Rect (Screen.width / 2.3f, Screen.height / 4.9f, Screen.width / 7, Screen.height / 7), "Press to Unlock\nPlazma Ray\nCost :"+c3.ToString()+"$",smallColorStyle)) {
 				if(PlayerPrefs.GetInt("MONEY",0)>=c3){
-					GetComponent<AudioSource>().PlayOneShot(btn_yes);
+					if(fx==0){
+						GetComponent<AudioSource>().PlayOneShot(btn_yes);
+					}
 					PlayerPrefs.SetInt(Robo.gameObject.name.ToString()+"gun3",1);
 					PlayerPrefs.SetInt("MONEY",PlayerPrefs.GetInt("MONEY",0)-c3);
 				}else{
-					GetComponent<AudioSource>().PlayOneShot(btn_no);
+					if(fx==0){
+						GetComponent<AudioSource>().PlayOneShot(btn_no);
+					}
 					InsufficientBool=true;
 					Invoke("InsufficientBoolFunc",2f);
 				}
@@ -456,12 +460,16 @@ public class DragonCaller : MonoBehaviour {
 		if(PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun1",0)==1 && PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun2",0)==0){
 			if (GUI.Button (new Rect (Screen.width / 2.3f, Screen.height / 4.9f, Screen.width / 7, Screen.height / 7), "Press to Unlock\nLauncher\nCost :"+c2.ToString()+"$",smallColorStyle)) {
 				if(PlayerPrefs.GetInt("MONEY",0)>=c2){
-					GetComponent<AudioSource>().PlayOneShot(btn_yes);
+					if(fx==0){
+						GetComponent<AudioSource>().PlayOneShot(btn_yes);
+					}
 					PlayerPrefs.SetInt(Robo.gameObject.name.ToString()+"gun2",1);
 					PlayerPrefs.SetInt("MONEY",PlayerPrefs.GetInt("MONEY",0)-c2);
 				}else{
 					InsufficientBool=true;
-					GetComponent<AudioSource>().PlayOneShot(btn_no);
+					if(fx==0){
+						GetComponent<AudioSource>().PlayOneShot(btn_no);
+					}
 					Invoke("InsufficientBoolFunc",2f);
 				}
 				
@@ -477,11 +485,15 @@ public class DragonCaller : MonoBehaviour {
 		if(PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun1",0)==0){
 			if (GUI.Button (new Rect (Screen.width / 2.3f, Screen.height / 4.9f, Screen.width / 7, Screen.height / 7), "Press to Unlock\n50Caliber\nCost :"+c1.ToString()+"$",smallColorStyle)) {
 				if(PlayerPrefs.GetInt("MONEY",0)>=c1){
-					GetComponent<AudioSource>().PlayOneShot(btn_yes);
+					if(fx==0){
+						GetComponent<AudioSource>().PlayOneShot(btn_yes);
+					}
 					PlayerPrefs.SetInt(Robo.gameObject.name.ToString()+"gun1",1);
 					PlayerPrefs.SetInt("MONEY",PlayerPrefs.GetInt("MONEY",0)-c1);
 				}else{
-					GetComponent<AudioSource>().PlayOneShot(btn_no);
+					if(fx==0){
+						GetComponent<AudioSource>().PlayOneShot(btn_no);
+					}
 					InsufficientBool=true;
 					Invoke("InsufficientBoolFunc",2f);
 				}

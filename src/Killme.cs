@@ -142,7 +142,11 @@ public class Killme : MonoBehaviour {
 			// Each bullet hit uses up one of the bomb's 10 hits. At zero the bomb explodes.
 			bombLife--;
 			if(bombLife<=0){
-				Player.GetComponent<AudioSource>().PlayOneShot(BLAST);
+				// Its collider goes off so later bullets can't set off the blast again.
+				gameObject.GetComponent<Collider2D>().enabled = false;
+				if(DragonCaller.fx==0){
+					Player.GetComponent<AudioSource>().PlayOneShot(BLAST);
+				}
 				gameObject.GetComponent<Animator>().SetBool("die",true);
 				Destroy(gameObject,0.5f);
 				

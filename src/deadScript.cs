@@ -96,8 +96,8 @@ public class deadScript : MonoBehaviour {
 		{
 		if (GUI.Button(new Rect(Screen.width / 1.85f, Screen.height / 50f, Screen.width / 10, Screen.height / 10), "II", Buttonlabelstyle2))
 			{ 
-				// timeScale 0 freezes physics steps and deltaTime-based motion until Play sets it
-				// back to 1.
+				// timeScale 0 freezes physics steps and deltaTime-based motion until Play or Back
+				// sets it back to 1.
 				Time.timeScale=0;
 				pause = true;
 				DeadScreen2.SetActive(true);
@@ -119,7 +119,7 @@ public class deadScript : MonoBehaviour {
 			else 
 				if (GUI.Button(new Rect(Screen.width / 2f, Screen.height / 1.7f, Screen.width / 5, Screen.height / 10), "Back", Buttonlabelstyle3))
 			{
-				
+				Time.timeScale=1;
 				Application.LoadLevel(0);
 				
 			}

@@ -198,7 +198,7 @@ public class robomovement : MonoBehaviour
 			bullet3 = true ;
 			 showMsg= true ;
 			// The timed power-ups call stopSuperPower, which clears every super-power flag at
-			// once, so an earlier timer can end a later power-up early.
+			// once when no later timer is still pending.
 			Invoke("stopShow" , 7f) ;
 			Invoke("stopSuperPower",7f) ;
 			 UpgradeMsg ="Bullet++" ;
@@ -297,6 +297,7 @@ public class robomovement : MonoBehaviour
 
 	void stopSuperPower ()
 	{
+		if (IsInvoking("stopSuperPower")) {return ;}
 		bullet3 =bulletO=bulletFast =redRobo = false ;
 		Color newCol = new Color(1,1,1);
 		// Outside scene 1 the color always resets to white; inside it, btnVal selects the robot

@@ -33,7 +33,7 @@ public class smallShipMovement : MonoBehaviour
             val = Random.Range(0.005f, 0.03f);
             life = 1;
             Kpoints = 1;
-            // Soldiers, jeeps and tanks take one player life per tick while they exist. Soldiers
+            // Soldiers, jeeps and tanks take one player life per tick while they live. Soldiers
             // tick every 1 s from 1 s; jeeps and tanks tick every 0.5 s from 2 s.
             InvokeRepeating("LifeReducer", 1f, 1f);
             if(DragonCaller.fx == 0)
@@ -116,6 +116,8 @@ public class smallShipMovement : MonoBehaviour
                 }
                 robomovement.killPoints += Kpoints;
                 pointAdded = true;
+                // A dead enemy drains no more life while it plays its die animation.
+                CancelInvoke("LifeReducer");
             }
             if (gameObject.tag == "jeep")
             {
@@ -223,6 +225,7 @@ public class smallShipMovement : MonoBehaviour
             {
                 gameObject.GetComponent<Collider2D>().enabled = false;
                 robomovement.killPoints += Kpoints;
+                CancelInvoke("LifeReducer");
                 if (gameObject.tag != "soldier")
                 {
                     // Damage scales with remaining hit points. For example, a tank with 14 left

@@ -23,6 +23,11 @@ public class topBody : MonoBehaviour
     /// </summary>
     private float ytemp, step, shootTime = 1f;
     /// <summary>
+    /// Set by a press seen in Update and used up by the next FixedUpdate, since a frame may have no
+    /// physics step.
+    /// </summary>
+    private bool tapped;
+    /// <summary>
     /// Static so other scripts can change the level. Start resets it to 1, since statics outlive
     /// scene loads.
     /// </summary>
@@ -87,6 +92,8 @@ public class topBody : MonoBehaviour
             vel.y += ytemp;
             step = speed * Time.deltaTime;
             transform.position = Vector3.MoveTowards(transform.position, vel, step);
+            if (Input.GetMouseButtonDown(0))
+                tapped = true;
 
     }
 
@@ -95,8 +102,9 @@ public class topBody : MonoBehaviour
 
         // Runs on a click, while bulletFast is set, or while the pointer is in the left half. A
         // pointer exactly on the midline matches neither aim branch and leaves diff at zero.
-        if ((Input.GetMouseButtonDown(0) || robomovement.bulletFast || Input.mousePosition.x < Screen.width/2))
+        if ((tapped || robomovement.bulletFast || Input.mousePosition.x < Screen.width/2))
         {
+            tapped = false;
 
             mousePosition = cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
             Vector3 diff = new Vector3();
@@ -134,7 +142,8 @@ public class topBody : MonoBehaviour
                     else
                         bulletCal = bulletI;
 
-                    Player.GetComponent<AudioSource>().PlayOneShot(hoosh);
+                    if (DragonCaller.fx == 0)
+                        Player.GetComponent<AudioSource>().PlayOneShot(hoosh);
                     if (weaponLvl == 1)
                     {
                         gameObject.GetComponent<SpriteRenderer>().sprite = singleGun;

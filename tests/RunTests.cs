@@ -111,6 +111,11 @@ public class RunTests
 		Pick("bulletOorb");
 		Play.Do("wait 7");
 		Assert.False(robomovement.bullet3 || robomovement.bulletO);
+		Pick("bullet3orb");
+		Play.Do("wait 4");
+		Pick("bulletOorb");
+		Play.Do("wait 3.5");
+		Assert.True(robomovement.bulletO);
 		Assert.Contains("Zero Damage Mode", Pick("redRoboorb"));
 		Assert.Equal(new Color(0.8f, 0.2f, 0f), Play.Find("legs").GetComponent<Renderer>().material.color);
 		Assert.Contains("No Damage", Pick("bomb"));
@@ -193,8 +198,10 @@ public class RunTests
 		Play.Do("wait 1");
 		Assert.True(X("Robot") > robot + 2f);
 		Play.Do("click II");
+		float paused = Time.time;
 		Assert.Contains("scene 0", Play.Do("click Back"));
 		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Time.time > paused);
 		Play.Do("click PLAY");
 		Play.Do("tap 900 500");
 		Play.Do("click II");

@@ -143,6 +143,16 @@ namespace UnityEngine
         {
             Host.invokes.Add(new Host.Pending { behaviour = this, method = methodName, due = Host.now + time, rate = repeatRate });
         }
+
+        public void CancelInvoke(string methodName)
+        {
+            Host.invokes.RemoveAll(p => p.behaviour == this && p.method == methodName);
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return Host.invokes.Exists(p => p.behaviour == this && p.method == methodName);
+        }
     }
 
     public class Transform : Component
