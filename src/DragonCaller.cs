@@ -9,8 +9,6 @@ public class DragonCaller : MonoBehaviour {
 
 	public Font font28;
 
-	Transform target = null;
-
 	/// <summary>
 	/// Index of the robot on show, kept in 1..6. NextClicked wraps 7 back to 1.
 	/// </summary>
@@ -257,7 +255,7 @@ public class DragonCaller : MonoBehaviour {
 	void OnGUI(){
 		// Ping-pongs between 0 and 1 once per second to pulse the button colours between red and
 		// green.
-		float lerp = Mathf.PingPong (Time.time, 1.0f) / 1.0f;
+		float lerp = Mathf.PingPong (Time.time, 1.0f);
 		
 		GUIStyle TITLEstyle = new GUIStyle ();
 		TITLEstyle.font = font28;
@@ -430,13 +428,13 @@ public class DragonCaller : MonoBehaviour {
 	/// the robot's GameObject name, so renaming that object loses saved purchases.
 	/// </summary>
 	void BuyGun (GameObject Robo, int c1,int c2,int c3){
-		if(PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun2",0)==1  && PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun1",0)==1 && PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun3",0)==0){
+		if(PlayerPrefs.GetInt(Robo.name+"gun2",0)==1  && PlayerPrefs.GetInt(Robo.name+"gun1",0)==1 && PlayerPrefs.GetInt(Robo.name+"gun3",0)==0){
 			if (GUI.Button (new Rect (Screen.width / 2.3f, Screen.height / 4.9f, Screen.width / 7, Screen.height / 7), "Press to Unlock\nPlazma Ray\nCost :"+c3.ToString()+"$",smallColorStyle)) {
 				if(PlayerPrefs.GetInt("MONEY",0)>=c3){
 					if(fx==0){
 						GetComponent<AudioSource>().PlayOneShot(btn_yes);
 					}
-					PlayerPrefs.SetInt(Robo.gameObject.name.ToString()+"gun3",1);
+					PlayerPrefs.SetInt(Robo.name+"gun3",1);
 					PlayerPrefs.SetInt("MONEY",PlayerPrefs.GetInt("MONEY",0)-c3);
 				}else{
 					if(fx==0){
@@ -448,7 +446,7 @@ public class DragonCaller : MonoBehaviour {
 				
 				
 			}
-		}else if(PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun3",0)==1){
+		}else if(PlayerPrefs.GetInt(Robo.name+"gun3",0)==1){
 			// For an owned gun, the copy under "gun" is hidden and the copy under "player_top" is
 			// shown. Both children must exist with these names.
 			Robo.transform.FindChild("gun").gameObject.transform.FindChild("gun_3").gameObject.SetActive(false);
@@ -457,13 +455,13 @@ public class DragonCaller : MonoBehaviour {
 			
 			
 		}
-		if(PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun1",0)==1 && PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun2",0)==0){
+		if(PlayerPrefs.GetInt(Robo.name+"gun1",0)==1 && PlayerPrefs.GetInt(Robo.name+"gun2",0)==0){
 			if (GUI.Button (new Rect (Screen.width / 2.3f, Screen.height / 4.9f, Screen.width / 7, Screen.height / 7), "Press to Unlock\nLauncher\nCost :"+c2.ToString()+"$",smallColorStyle)) {
 				if(PlayerPrefs.GetInt("MONEY",0)>=c2){
 					if(fx==0){
 						GetComponent<AudioSource>().PlayOneShot(btn_yes);
 					}
-					PlayerPrefs.SetInt(Robo.gameObject.name.ToString()+"gun2",1);
+					PlayerPrefs.SetInt(Robo.name+"gun2",1);
 					PlayerPrefs.SetInt("MONEY",PlayerPrefs.GetInt("MONEY",0)-c2);
 				}else{
 					InsufficientBool=true;
@@ -475,20 +473,20 @@ public class DragonCaller : MonoBehaviour {
 				
 				
 			}
-		}else if(PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun2",0)==1){
+		}else if(PlayerPrefs.GetInt(Robo.name+"gun2",0)==1){
 			Robo.transform.FindChild("gun").gameObject.transform.FindChild("gun_2").gameObject.SetActive(false);
 			Robo.transform.FindChild("player_top").gameObject.transform.FindChild("gun_2").gameObject.SetActive(true);
 			WL2=true;
 			
 			
 		}
-		if(PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun1",0)==0){
+		if(PlayerPrefs.GetInt(Robo.name+"gun1",0)==0){
 			if (GUI.Button (new Rect (Screen.width / 2.3f, Screen.height / 4.9f, Screen.width / 7, Screen.height / 7), "Press to Unlock\n50Caliber\nCost :"+c1.ToString()+"$",smallColorStyle)) {
 				if(PlayerPrefs.GetInt("MONEY",0)>=c1){
 					if(fx==0){
 						GetComponent<AudioSource>().PlayOneShot(btn_yes);
 					}
-					PlayerPrefs.SetInt(Robo.gameObject.name.ToString()+"gun1",1);
+					PlayerPrefs.SetInt(Robo.name+"gun1",1);
 					PlayerPrefs.SetInt("MONEY",PlayerPrefs.GetInt("MONEY",0)-c1);
 				}else{
 					if(fx==0){
@@ -498,7 +496,7 @@ public class DragonCaller : MonoBehaviour {
 					Invoke("InsufficientBoolFunc",2f);
 				}
 			}
-		}else if(PlayerPrefs.GetInt(Robo.gameObject.name.ToString()+"gun1",0)==1){
+		}else if(PlayerPrefs.GetInt(Robo.name+"gun1",0)==1){
 			Robo.transform.FindChild("gun").gameObject.transform.FindChild("gun_1").gameObject.SetActive(false);
 			Robo.transform.FindChild("player_top").gameObject.transform.FindChild("gun_1").gameObject.SetActive(true);
 			WL1=true;

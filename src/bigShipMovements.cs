@@ -45,7 +45,6 @@ public class bigShipMovements : MonoBehaviour {
 	private bool shipDie;
 	public GameObject shootPlace1;
 	public GameObject shootPlace2;
-	private Vector3 _lastVelocity;
 
 	// Use this for initialization
 	void Start () {
@@ -301,7 +300,6 @@ public class bigShipMovements : MonoBehaviour {
 			Vector3 bulletPos = transform.GetChild(i).gameObject.transform.position;
 			bulletPos.z+=5;
 			bulletPos.x-=1.2f;
-				bulletPos.y=bulletPos.y;
 			transform.GetChild(i).gameObject.SetActive(true);
 			Rigidbody2D bullet = Instantiate(bulletCal, bulletPos,  transform.rotation) as Rigidbody2D;
 				bullet.transform.rotation= Quaternion.Euler( 0, 0, Mathf.Atan2(shootDir.y, shootDir.x) * Mathf.Rad2Deg );
@@ -443,7 +441,6 @@ public class bigShipMovements : MonoBehaviour {
 	void  makeGun()
 	{
 		Vector3 pos;
-		pos = new Vector3();
 		pos= this.gameObject.transform.position;
 
 		// A weapon drops only when the enemy type matches the current weaponLvl and the previous

@@ -36,8 +36,8 @@ public class deadScript : MonoBehaviour {
 	{
 		// Different PingPong lengths make the two buttons pulse at different rates. Lerp only
 		// reaches 0.6 or 0.8, so they never turn fully green.
-		float lerp1 = Mathf.PingPong(Time.time, 0.6f) / 1;
-		float lerp2 = Mathf.PingPong(Time.time, 0.8f) / 1;
+		float lerp1 = Mathf.PingPong(Time.time, 0.6f);
+		float lerp2 = Mathf.PingPong(Time.time, 0.8f);
 		GUIStyle labelStyle = new GUIStyle();
 		// Sizes follow screen height. At 1080 pixels this label is 54 and the buttons are 72 and
 		// 108.
@@ -78,8 +78,8 @@ public class deadScript : MonoBehaviour {
 						}
 			DeadScreen1.SetActive(true);
 			GUI.Label(new Rect(Screen.width / 8f, Screen.height / 3f, Screen.width / 3, Screen.height / 25), "Kill Points " + robomovement.killPoints.ToString(), labelStyle);
-			GUI.Label(new Rect(Screen.width / 8f, Screen.height / 2.5f, Screen.width / 3, Screen.height / 25), "High Score " + (highscore).ToString(), labelStyle);
-			GUI.Label(new Rect(Screen.width / 8f, Screen.height / 2.1f, Screen.width / 3, Screen.height / 25), "Max Time " + (maxtime).ToString(), labelStyle);
+			GUI.Label(new Rect(Screen.width / 8f, Screen.height / 2.5f, Screen.width / 3, Screen.height / 25), "High Score " + highscore.ToString(), labelStyle);
+			GUI.Label(new Rect(Screen.width / 8f, Screen.height / 2.1f, Screen.width / 3, Screen.height / 25), "Max Time " + maxtime.ToString(), labelStyle);
 			GUI.Label(new Rect(Screen.width / 8f, Screen.height / 1.8f, Screen.width / 3, Screen.height / 25), "MONEY " + robomovement.money.ToString(), labelStyle);
 			if (GUI.Button(new Rect(Screen.width / 8f, Screen.height / 1.6f, Screen.width / 5, Screen.height / 12), "Back", Buttonlabelstyle))
 			{BackPressedfromDead=true;

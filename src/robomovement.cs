@@ -152,7 +152,7 @@ public class robomovement : MonoBehaviour
 		GUI.Label(new Rect(Screen.width/1.2f , Screen.height/9 , Screen.width/4 , Screen.height/5) , "time : "+time.ToString() , myStylegreen) ;
 		if (!DEAD && showMsg) {
 			// PingPong over 1 second cycles the banner color between red and green and back.
-			float lerp = Mathf.PingPong(Time.time , 1f) / 1f ;
+			float lerp = Mathf.PingPong(Time.time , 1f) ;
 			myStyle.normal.textColor = Color.Lerp(new Color(1f,0f,0f) , new Color(0f,1f,0f) , lerp) ;
 			GUI.Label(new Rect(Screen.width/7 , Screen.height/3 , Screen.width/4 , Screen.height/5) , UpgradeMsg , myStyle) ;
 		}

@@ -60,7 +60,7 @@ public class smallShipMovement : MonoBehaviour
             Kpoints = 10;
             // Integer Random.Range excludes its max. Range(1, 3) gives 1 or 2 and Range(2, 3)
             // always gives 2, so a jet first fires after 1 or 2 s, then every 2 s.
-            InvokeRepeating("makeRocket", (float)Random.Range(1, 3), (float)Random.Range(2, 3));
+            InvokeRepeating("makeRocket", Random.Range(1, 3), Random.Range(2, 3));
         }
         else if (gameObject.tag == "turret")
         {
@@ -68,7 +68,7 @@ public class smallShipMovement : MonoBehaviour
             val = 0f;
             life = 4;
             Kpoints = 8;
-            InvokeRepeating("makeRocket", (float)Random.Range(1, 3), 2f);
+            InvokeRepeating("makeRocket", Random.Range(1, 3), 2f);
         }
     }
 
@@ -92,18 +92,18 @@ public class smallShipMovement : MonoBehaviour
                 // Single digit: the digit at the enemy and a plus sign 0.5 units to its left.
                 if (Kpoints < 10)
                 {
-                    GameObject clone2 = Instantiate(PointsFly, transform.position, transform.rotation) as GameObject; ;
+                    GameObject clone2 = Instantiate(PointsFly, transform.position, transform.rotation) as GameObject;
                     clone2.GetComponent<SpriteRenderer>().sprite = AssignImage(Kpoints);
                     Vector3 pos2 = transform.position;
                     pos2.x -= 0.5f;
                     GameObject clone1 = Instantiate(PointsFly, pos2, transform.rotation) as GameObject;
-                    clone1.GetComponent<SpriteRenderer>().sprite = (Sprite)plusSymbol;
+                    clone1.GetComponent<SpriteRenderer>().sprite = plusSymbol;
                 }
                 else if (Kpoints < 100)
                 {
                     // Two digits drawn right to left: units at the enemy, tens 0.5 left, plus sign
                     // 1 left. For example, Kpoints 10 shows "+10".
-                    GameObject clone2 = Instantiate(PointsFly, transform.position, transform.rotation) as GameObject; ;
+                    GameObject clone2 = Instantiate(PointsFly, transform.position, transform.rotation) as GameObject;
                     clone2.GetComponent<SpriteRenderer>().sprite = AssignImage(Kpoints % 10);
                     Vector3 pos2 = transform.position;
                     pos2.x -= 0.5f;
@@ -112,7 +112,7 @@ public class smallShipMovement : MonoBehaviour
                     Vector3 pos3 = transform.position;
                     pos3.x -= 1f;
                     GameObject clone3 = Instantiate(PointsFly, pos3, transform.rotation) as GameObject;
-                    clone3.GetComponent<SpriteRenderer>().sprite = (Sprite)plusSymbol;
+                    clone3.GetComponent<SpriteRenderer>().sprite = plusSymbol;
                 }
                 robomovement.killPoints += Kpoints;
                 pointAdded = true;
@@ -158,7 +158,7 @@ public class smallShipMovement : MonoBehaviour
                 life -= DragonCaller.bulletPower;
                 // Kinematic body plus disabled collider stop the projectile moving or hitting
                 // again during its die animation.
-                collider.gameObject.GetComponent<Rigidbody2D>().isKinematic = true; ;
+                collider.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
                 collider.gameObject.GetComponent<Collider2D>().enabled = false;
                 Destroy(collider.gameObject, 0.5f);
                 collider.gameObject.GetComponent<Animator>().SetBool("die", true);
@@ -172,7 +172,7 @@ public class smallShipMovement : MonoBehaviour
             {
                 life -= 2*DragonCaller.bulletPower;
                 collider.transform.localScale = new Vector3(1f, 1f, 1f);
-                collider.gameObject.GetComponent<Rigidbody2D>().isKinematic = true; ;
+                collider.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
                 collider.gameObject.GetComponent<Collider2D>().enabled = false;
                 Destroy(collider.gameObject, 0.5f);
                 collider.gameObject.GetComponent<Animator>().SetBool("die", true);
@@ -197,7 +197,7 @@ public class smallShipMovement : MonoBehaviour
         {
             life -= 2 * DragonCaller.bulletPower;
             collider.transform.localScale = new Vector3(1f, 1f, 1f);
-            collider.gameObject.GetComponent<Rigidbody2D>().isKinematic = true; ;
+            collider.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
             collider.gameObject.GetComponent<Collider2D>().enabled = false;
             Destroy(collider.gameObject, 0.5f);
             collider.gameObject.GetComponent<Animator>().SetBool("die", true);
@@ -208,7 +208,7 @@ public class smallShipMovement : MonoBehaviour
         {
             life -= DragonCaller.bulletPower;
             collider.transform.localScale = new Vector3(1f, 1f, 1f);
-            collider.gameObject.GetComponent<Rigidbody2D>().isKinematic = true; ;
+            collider.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
             collider.gameObject.GetComponent<Collider2D>().enabled = false;
             Destroy(collider.gameObject, 0.5f);
             collider.gameObject.GetComponent<Animator>().SetBool("die", true);

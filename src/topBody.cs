@@ -106,7 +106,7 @@ public class topBody : MonoBehaviour
         {
             tapped = false;
 
-            mousePosition = cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
+            mousePosition = cam.ScreenToWorldPoint(Input.mousePosition);
             Vector3 diff = new Vector3();
             if (Input.mousePosition.x > Screen.width/2)
             {
@@ -273,7 +273,7 @@ public class topBody : MonoBehaviour
                         {
                             Vector3 pos = transform.position;
                             // All three rockets start at the same point, 2 units above the gun.
-                            pos.y += 2f; pos.x = pos.x;
+                            pos.y += 2f;
                             pos.z = 2f;
                             Instantiate(rocket, pos, Quaternion.AngleAxis(90, Vector3.forward));
                             Instantiate(rocket, pos, Quaternion.AngleAxis(90, Vector3.forward));
