@@ -60,7 +60,7 @@ public class DragonCaller : MonoBehaviour {
 
 	public GameObject tuts;
 
-	private string name;
+	private string robotName;
 	
 	private string lifeS;
 	
@@ -92,7 +92,7 @@ public class DragonCaller : MonoBehaviour {
 		// Restores normal speed in case the previous scene left time scaled or paused.
 		Time.timeScale=1;
 		btnVal=1;
-		name="STEEL BOT";
+		robotName="STEEL BOT";
 		lifeS="***";
 		defenceS="***";
 		power="***";
@@ -183,7 +183,7 @@ public class DragonCaller : MonoBehaviour {
 		}
 		if(btnVal ==1){
 			lifeS="***";
-			name="STEEL BOT";
+			robotName="STEEL BOT";
 			defenceS="***";
 			power="***";
 			rate="***";
@@ -195,7 +195,7 @@ public class DragonCaller : MonoBehaviour {
 		}
 		else if(btnVal ==2){
 			lifeS="****";
-			name="NICKEL BOT";
+			robotName="NICKEL BOT";
 			defenceS="***";
 			power="***";
 			rate="******";
@@ -207,7 +207,7 @@ public class DragonCaller : MonoBehaviour {
 		}
 		else if(btnVal ==3){
 			lifeS="*****";
-			name="COPPER BOT";
+			robotName="COPPER BOT";
 			defenceS="***";
 			power="******";
 			rate="****";
@@ -219,7 +219,7 @@ public class DragonCaller : MonoBehaviour {
 		}
 		else if(btnVal ==4){
 			lifeS="******";
-			name="CHROMIUM BOT";
+			robotName="CHROMIUM BOT";
 			defenceS="******";
 			power="***";
 			rate="****";
@@ -230,7 +230,7 @@ public class DragonCaller : MonoBehaviour {
 		}
 		else if(btnVal ==5){
 			lifeS="*******";
-			name="GOLDEN BOT";
+			robotName="GOLDEN BOT";
 			defenceS="****";
 			power="****";
 			rate="****";
@@ -241,7 +241,7 @@ public class DragonCaller : MonoBehaviour {
 		}
 		else if(btnVal ==6){
 			lifeS="********";
-			name="BLACK ALLOY BOT";
+			robotName="BLACK ALLOY BOT";
 			defenceS="*****";
 			power="*****";
 			rate="*****";
@@ -337,7 +337,7 @@ public class DragonCaller : MonoBehaviour {
 			GUI.Label (new Rect (Screen.width / 1.9f, Screen.height- Screen.height / 2f, Screen.width / 5, Screen.height / 12), "Life ",smallStyle);
 			GUI.Label (new Rect (Screen.width / 1.9f, Screen.height- Screen.height / 2.4f, Screen.width / 5, Screen.height / 12), "Defence ",smallStyle);
 			GUI.Label (new Rect (Screen.width / 1.9f, Screen.height- Screen.height / 3f, Screen.width / 5, Screen.height / 12), "Power ",smallStyle);
-			GUI.Label (new Rect (Screen.width / 1.75f, Screen.height- Screen.height / 1.75f, Screen.width / 3f, Screen.height / 12), name,smallStyle);
+			GUI.Label (new Rect (Screen.width / 1.75f, Screen.height- Screen.height / 1.75f, Screen.width / 3f, Screen.height / 12), robotName,smallStyle);
 			GUI.Label (new Rect (Screen.width / 1.55f, Screen.height- Screen.height / 2f, Screen.width / 3f, Screen.height / 12), lifeS,smallStyle);
 			GUI.Label (new Rect (Screen.width / 1.55f, Screen.height- Screen.height / 2.4f, Screen.width / 3.8f, Screen.height / 12), defenceS,smallStyle);
 			GUI.Label (new Rect (Screen.width / 1.55f, Screen.height- Screen.height / 3f, Screen.width / 5.2f, Screen.height / 12), power,smallStyle);

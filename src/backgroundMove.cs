@@ -3,27 +3,27 @@ using UnityEngine;
 public class backgroundMove : MonoBehaviour {
 
 	// Use this for initialization
-	private float val;
+	private float drift;
 	/// <summary>
-	/// Each tag sets a different drift per physics step. Any other tag leaves val at zero, so that
+	/// Each tag sets a different drift per physics step. Any other tag leaves drift at zero, so that
 	/// layer stays still.
 	/// </summary>
 	void Start () {
 		if(this.gameObject.tag=="sky")
 		{
-			val=0.045f;
+			drift=0.045f;
 		}
 		else if(this.gameObject.tag=="bldglvl1")
 		{
-			val=0.01f;
+			drift=0.01f;
 		}
 		else if(this.gameObject.tag=="bldglvl2")
 		{
-			val=0.02f;
+			drift=0.02f;
 		}
 		else if(this.gameObject.tag=="bldglvl3")
 		{
-			val=0.03f;
+			drift=0.03f;
 		}
 	
 	}
@@ -36,7 +36,7 @@ public class backgroundMove : MonoBehaviour {
 		Vector3 temp = new Vector3() ;
 	temp.y= this.transform.position.y;
 		temp.z =  this.transform.position.z;
-		temp.x =  this.transform.position.x + val;
+		temp.x =  this.transform.position.x + drift;
 	
 		this.transform.position =temp;
 	

@@ -27,7 +27,7 @@ public class bigShipMovements : MonoBehaviour {
 	private float xtemp=15;
 	private float step;
 	public float speed=2;
-	private Vector3 vel= new Vector3();
+	private Vector3 toPos= new Vector3();
 	private GameObject Player;
 	public Rigidbody2D bulletCal;
 	public Rigidbody2D rocket;
@@ -104,11 +104,11 @@ public class bigShipMovements : MonoBehaviour {
 		if (life>0)
 		{
 
-			vel.y = ytemp ;
-			vel.z =  this.transform.position.z;
-			vel.x =  Player.transform.position.x + xtemp ;
+			toPos.y = ytemp ;
+			toPos.z =  this.transform.position.z;
+			toPos.x =  Player.transform.position.x + xtemp ;
 			step =   speed * Time.deltaTime;
-			this.transform.position=Vector3.MoveTowards(this.transform.position, vel, step);
+			this.transform.position=Vector3.MoveTowards(this.transform.position, toPos, step);
 
 
 		}
@@ -182,11 +182,11 @@ public class bigShipMovements : MonoBehaviour {
 			// These two keep moving toward the follow point while dying.
 			if(this.gameObject.tag =="supertank" ||this.gameObject.tag =="bomberjet" )
 			{
-				vel.y = ytemp ;
-				vel.z =  this.transform.position.z;
-				vel.x =  Player.transform.position.x + xtemp ;
+				toPos.y = ytemp ;
+				toPos.z =  this.transform.position.z;
+				toPos.x =  Player.transform.position.x + xtemp ;
 				step =   speed * Time.deltaTime;
-				this.transform.position=Vector3.MoveTowards(this.transform.position, vel, step);
+				this.transform.position=Vector3.MoveTowards(this.transform.position, toPos, step);
 
 
 			}

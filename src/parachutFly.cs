@@ -15,11 +15,11 @@ public class parachutFly : MonoBehaviour {
 	float step ;
 	int orbStyle ;
 	GameObject Player ;
-	bool boo = true ;
+	bool bobUp = true ;
 	void Start () {
 		// Flips the bob direction every half second, so a floating parachute drifts up and down by
 		// alternating its target above and below itself.
-		InvokeRepeating("BOOL",0.5f,0.5f) ;
+		InvokeRepeating("flipBob",0.5f,0.5f) ;
 		Player = GameObject.FindGameObjectWithTag ("Player") ;
 		// Ad parachutes keep their prefab orb and tag; only regular parachutes roll a random
 		// power-up.
@@ -60,7 +60,7 @@ public class parachutFly : MonoBehaviour {
 		else
 		{
 			toPos = gameObject.transform.position ;
-			if (boo) { toPos.y +=0.5f ;}
+			if (bobUp) { toPos.y +=0.5f ;}
 			else{
 			toPos.y -= 0.5f ;
 			}
@@ -80,8 +80,8 @@ public class parachutFly : MonoBehaviour {
 			orb.GetComponent<Rigidbody2D>().gravityScale =1 ;
 		}
 	}
-	void BOOL()
+	void flipBob()
 	{
-		boo = !boo ;
+		bobUp = !bobUp ;
 	}
 }

@@ -9,7 +9,7 @@ public class smallShipMovement : MonoBehaviour
     /// <summary>
     /// Leftward drift subtracted from x every Update. It is per frame, not scaled by deltaTime.
     /// </summary>
-    private float val;
+    private float drift;
     public AudioClip HIT;
     public AudioClip BLAST;
     private int life;
@@ -30,7 +30,7 @@ public class smallShipMovement : MonoBehaviour
         if (gameObject.tag == "soldier")
         {
             // Soldiers get a random per-frame drift between 0.005 and 0.03.
-            val = Random.Range(0.005f, 0.03f);
+            drift = Random.Range(0.005f, 0.03f);
             life = 1;
             Kpoints = 1;
             // Soldiers, jeeps and tanks take one player life per tick while they live. Soldiers
@@ -41,21 +41,21 @@ public class smallShipMovement : MonoBehaviour
         }
         else if (gameObject.tag == "jeep")
         {
-            val = 0.05f;
+            drift = 0.05f;
             life = 10;
             Kpoints = 7;
             InvokeRepeating("LifeReducer",2f, 0.5f);
         }
         else if (gameObject.tag == "tank")
         {
-            val = 0.003f;
+            drift = 0.003f;
             life = 20;
             Kpoints = 5;
             InvokeRepeating("LifeReducer", 2f, 0.5f);
         }
         else if (gameObject.tag == "jet")
         {
-            val = 0.02f;
+            drift = 0.02f;
             life = 6;
             Kpoints = 10;
             // Integer Random.Range excludes its max. Range(1, 3) gives 1 or 2 and Range(2, 3)
@@ -65,7 +65,7 @@ public class smallShipMovement : MonoBehaviour
         else if (gameObject.tag == "turret")
         {
             // Zero drift keeps the turret in place.
-            val = 0f;
+            drift = 0f;
             life = 4;
             Kpoints = 8;
             InvokeRepeating("makeRocket", Random.Range(1, 3), 2f);
@@ -80,7 +80,7 @@ public class smallShipMovement : MonoBehaviour
         Vector3 pos = new Vector3();
         pos.y = transform.position.y;
         pos.z = transform.position.z;
-        pos.x = transform.position.x - val;
+        pos.x = transform.position.x - drift;
         transform.position = pos;
 
         // This block runs every frame until the delayed Destroy lands. pointAdded limits the
@@ -242,7 +242,7 @@ public class smallShipMovement : MonoBehaviour
                 else
                     Destroy(gameObject, 0.5f);
                 // Stop drifting during the die animation.
-                val = 0;
+                drift = 0;
                 fire.SetActive(false);
             }
         }

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class topBody : MonoBehaviour
 {
-    Vector3 vel = new Vector3();
+    Vector3 toPos = new Vector3();
     private float speed = 0.25f;
     private Vector3 mousePosition;
     private Camera cam;
@@ -34,9 +34,10 @@ public class topBody : MonoBehaviour
     public static int weaponLvl = 1;
 
     /// <summary>
-    /// sT is when the next rocket volley may fire; sI is the gap between volleys in seconds.
+    /// rocketTime is when the next rocket volley may fire; rocketInterval is the gap between volleys
+    /// in seconds.
     /// </summary>
-    private float sT = 1f, sI = 5f;
+    private float rocketTime = 1f, rocketInterval = 5f;
 
 
     // Use this for initialization
@@ -78,8 +79,8 @@ public class topBody : MonoBehaviour
 
         }
         weaponLvl = 1;
-        // Open flips the bob direction every 0.5 s.
-        InvokeRepeating("Open", 0.5f, 0.5f);
+        // flipBob reverses the bob direction every 0.5 s.
+        InvokeRepeating("flipBob", 0.5f, 0.5f);
     }
 
     // Update is called once per frame
@@ -87,11 +88,11 @@ public class topBody : MonoBehaviour
     {
 
             // Moves toward a point 0.1 above or below at 0.25 units/s. That covers about 0.125
-            // units before Open reverses it.
-            vel = transform.position;
-            vel.y += ytemp;
+            // units before flipBob reverses it.
+            toPos = transform.position;
+            toPos.y += ytemp;
             step = speed * Time.deltaTime;
-            transform.position = Vector3.MoveTowards(transform.position, vel, step);
+            transform.position = Vector3.MoveTowards(transform.position, toPos, step);
             if (Input.GetMouseButtonDown(0))
                 tapped = true;
 
@@ -232,9 +233,10 @@ public class topBody : MonoBehaviour
                             cloneBullect4.AddForce(diff * 500);
                             cloneBullect4.AddForce(Vector3.up * -500);
                         }
-                        // Volley at most every sI seconds. misileImg hides on firing and reappears
-                        // once within 2 s of the next volley, 3 s later with sI at 5.
-                        if (Time.time >= sT)
+                        // Volley at most every rocketInterval seconds. misileImg hides on firing and
+                        // reappears once within 2 s of the next volley, 3 s later with rocketInterval
+                        // at 5.
+                        if (Time.time >= rocketTime)
                         {
                             Vector3 pos = transform.position;
                             pos.y += 1.5f;
@@ -247,10 +249,10 @@ public class topBody : MonoBehaviour
                             Instantiate(rocket, pos, Quaternion.AngleAxis(90, Vector3.forward));
                             Instantiate(rocket, pos1, Quaternion.AngleAxis(90, Vector3.forward));
                             Instantiate(rocket, pos2, Quaternion.AngleAxis(90, Vector3.forward));
-                            sT = Time.time + sI;
+                            rocketTime = Time.time + rocketInterval;
                             misileImg.SetActive(false);
                         }
-                        if(Time.time >= sT-2f)
+                        if(Time.time >= rocketTime-2f)
                         {
                             misileImg.SetActive(true);
                         }
@@ -269,7 +271,7 @@ public class topBody : MonoBehaviour
                         cloneBullect1.AddForce(diff * 500);
                         Rigidbody2D cloneBullect2 = Instantiate(bulletCal, M3.transform.position, transform.rotation) as Rigidbody2D;
                         cloneBullect2.AddForce(diff * 450);
-                        if (Time.time >= sT)
+                        if (Time.time >= rocketTime)
                         {
                             Vector3 pos = transform.position;
                             // All three rockets start at the same point, 2 units above the gun.
@@ -278,11 +280,11 @@ public class topBody : MonoBehaviour
                             Instantiate(rocket, pos, Quaternion.AngleAxis(90, Vector3.forward));
                             Instantiate(rocket, pos, Quaternion.AngleAxis(90, Vector3.forward));
                             Instantiate(rocket, pos, Quaternion.AngleAxis(90, Vector3.forward));
-                            sT = Time.time + sI;
+                            rocketTime = Time.time + rocketInterval;
                             misileImg.SetActive(false);
 
                         }
-                        if (Time.time >= sT - 2f)
+                        if (Time.time >= rocketTime - 2f)
                         {
                             misileImg.SetActive(true);
                         }
@@ -310,7 +312,7 @@ public class topBody : MonoBehaviour
     /// ytemp starts at 0, so the first call sets 0.1. Exact comparison holds because only these two
     /// literals are ever assigned.
     /// </summary>
-    void Open()
+    void flipBob()
     {
         if (ytemp == 0.1f)
             ytemp = -0.1f;
